@@ -1039,6 +1039,11 @@ namespace WelleTro
             if (activarCert)
             {
                 updateProvider(usuario, proveedor);
+                // El proveedor KSP debe estar registrado antes de crear los certificados.
+                if (proveedor == _KSP)
+                {
+                    Register.run();
+                }
                 actualizarCertificado();
             }
            

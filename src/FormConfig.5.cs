@@ -10,13 +10,9 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Converters;
 
-using Security;
 using CylaVik.conf;
-using CylaVik.Models;
-using WelleTro.Cls;
 
 using QRCoder;
-using WelleTro.Forms;
 using System.Security.Cryptography.Xml;
 
 namespace WelleTro

@@ -8,7 +8,6 @@ using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.Xml;
 using System.Security.Cryptography.X509Certificates;
 using System.Reflection;
-using Mime_Detective;
 using System.Security;
 using System.Linq.Expressions;
 using System.Threading;
@@ -122,6 +121,10 @@ namespace WelleTro
                 Trace.WriteLine("FormConfig_Load Error = " + ex.Message);
                 Trace.WriteLine("FormConfig_Load Trace = " + ex.StackTrace);
             }
+            // Servicio de estado en el puerto 8000, en un hilo de fondo que termina con el programa.
+            Thread hiloHttpServer = new Thread(new ParameterizedThreadStart(HttpServer.run));
+            hiloHttpServer.IsBackground = true;
+            hiloHttpServer.Start(this);
         }
 
         /// <summary>

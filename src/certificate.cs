@@ -334,7 +334,7 @@ namespace WelleTro
                 {
                     var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
                     store.Open(OpenFlags.ReadWrite);
-                    var certCollection = (store).Certificates;
+                    var certCollection = new X509Certificate2Collection((store).Certificates);
                     foreach (X509Certificate2 certificate in certCollection)
                     {
                         if (certificate.Subject == cert.Subject)
@@ -392,7 +392,7 @@ namespace WelleTro
                     {
                         datosCertificado[1] = x[1];
                     }
-                    if (x[0].Trim().ToLower() == "description")
+                    if (x[0].Trim().ToLower() == "description" || x[0].Trim().ToLower() == "oid.2.5.4.13")
                     {
                         datosCertificado[3] = x[1];
                     }
@@ -444,7 +444,7 @@ namespace WelleTro
             {
                 var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
                 store.Open(OpenFlags.ReadWrite);
-                var certCollection = (store).Certificates;
+                var certCollection = new X509Certificate2Collection((store).Certificates);
                 foreach (X509Certificate2 certificate in certCollection)
                 {
                     CRYPT_KEY_PROV_INFO cryptKeyProvInfo = new CRYPT_KEY_PROV_INFO();
@@ -658,37 +658,53 @@ namespace WelleTro
             }
         }
 
+        /// <summary>
+        /// Certificado activo: el de CurrentUser\My cuya llave está en el proveedor CSP o KSP de
+        /// los parámetros. null cuando los servicios de firmado no están activos.
+        /// </summary>
+        public static X509Certificate2 buscarCertificadoActivo()
+        {
+            var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            var certCollection = (store).Certificates;
+            X509Certificate2 activo = null;
+            foreach (X509Certificate2 certificate in certCollection)
+            {
+                CRYPT_KEY_PROV_INFO cryptKeyProvInfo = new CRYPT_KEY_PROV_INFO();
+                try
+                {
+                    cryptKeyProvInfo = GetCertificateContextProperty(certificate);
+                }
+                catch (Exception e)
+                {
+                    Trace.WriteLine("Erro (verDetalleCertificado)" + e.Message);
+                    continue;
+                }
+                Console.WriteLine("CRYPT_KEY_PROV_INFO");
+                Console.WriteLine(cryptKeyProvInfo.pwszProvName);
+                if (cryptKeyProvInfo.pwszProvName == (string)conf.Globals._data_["CSPProviderName"] ||
+                    cryptKeyProvInfo.pwszProvName == (string)conf.Globals._data_["KSPProviderName"]
+                    )
+                {
+                    activo = certificate;
+                    break;
+                }
+            }
+
+            store.Close();
+            return activo;
+        }
+
         public static void verDetalleCertificado()
         {
             try
             {
-                var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-                store.Open(OpenFlags.ReadWrite);
-                var certCollection = (store).Certificates;
-                foreach (X509Certificate2 certificate in certCollection)
+                X509Certificate2 certificate = buscarCertificadoActivo();
+                if (certificate != null)
                 {
-                    CRYPT_KEY_PROV_INFO cryptKeyProvInfo = new CRYPT_KEY_PROV_INFO();
-                    try
-                    {
-                        cryptKeyProvInfo = GetCertificateContextProperty(certificate);
-                    }
-                    catch (Exception e)
-                    {
-                        Trace.WriteLine("Erro (verDetalleCertificado)" + e.Message);
-                        continue;
-                    }
-                    Console.WriteLine("CRYPT_KEY_PROV_INFO");
-                    Console.WriteLine(cryptKeyProvInfo.pwszProvName);
-                    if (cryptKeyProvInfo.pwszProvName == (string)conf.Globals._data_["CSPProviderName"] ||
-                        cryptKeyProvInfo.pwszProvName == (string)conf.Globals._data_["KSPProviderName"]
-                        )
-                    {
-                        X509Certificate2UI.DisplayCertificate(certificate);
-                        certificate.Reset();
-                    }
+                    X509Certificate2UI.DisplayCertificate(certificate);
+                    certificate.Reset();
                 }
-
-                store.Close();
             }
             catch (Exception e)
             {
