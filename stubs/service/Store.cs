@@ -129,9 +129,25 @@ sealed class Store
         name.AddEmailAddress(u.Email);
         name.Add("2.5.4.13", u.Type);                                            // description
         name.Add("2.5.4.5", u.Document, System.Formats.Asn1.UniversalTagNumber.PrintableString); // serialNumber
-        var key = RSA.Create(2048);
+        var key = NewUserKey();
         var from = DateTimeOffset.UtcNow.AddDays(-1);
         return Issue(name.Build(), key, sub, false, from, from.AddYears(5));
+    }
+
+    /// <summary>
+    /// Mono keeps a leading zero byte of a private value when it hands the imported key to
+    /// BoringSSL, which then refuses it and the certificate shows no private key: draw again.
+    /// </summary>
+    static RSA NewUserKey()
+    {
+        while (true)
+        {
+            var key = RSA.Create(2048);
+            var p = key.ExportParameters(true);
+            if (new[] { p.D!, p.P!, p.Q!, p.DP!, p.DQ!, p.InverseQ! }.All(v => v[0] != 0))
+                return key;
+            key.Dispose();
+        }
     }
 
     /// <summary>Self-signed when issuer is null; else signed by issuer. The result carries the private key.</summary>

@@ -180,6 +180,9 @@ namespace CylaVik.Tests
             Assert.Null(Certificate.buscarCertificadoActivo());
 
             Sesion.Activar(f, "anatorres", "Clave2024");
+            // The expiry balloon goes with its icon while the message loop still runs: Close ends
+            // it with Application.Exit, and a balloon left to the finalizer fails the AppDomain unload.
+            Sesion.Campo<NotifyIcon>(f, "notifyIcon1").Visible = false;
             f.Close();
             Assert.Null(Certificate.buscarCertificadoActivo());
         }
