@@ -447,21 +447,7 @@ namespace WelleTro
                 var certCollection = new X509Certificate2Collection((store).Certificates);
                 foreach (X509Certificate2 certificate in certCollection)
                 {
-                    CRYPT_KEY_PROV_INFO cryptKeyProvInfo = new CRYPT_KEY_PROV_INFO();
-                    try
-                    {
-                        cryptKeyProvInfo = GetCertificateContextProperty(certificate);
-                    }
-                    catch (Exception e)
-                    {
-                        Trace.WriteLine("Erro (removeCertificadoProvider)" + e.Message);
-                        continue;
-                    }
-                    Console.WriteLine("CRYPT_KEY_PROV_INFO");
-                    Console.WriteLine(cryptKeyProvInfo.pwszProvName);
-                    if (cryptKeyProvInfo.pwszProvName == (string)conf.Globals._data_["CSPProviderName"] ||
-                        cryptKeyProvInfo.pwszProvName == (string)conf.Globals._data_["KSPProviderName"]
-                        )
+                    if (esCertificadoDelProveedor(certificate, "removeCertificadoProvider"))
                         store.Remove(certificate);
                 }
 
@@ -670,21 +656,7 @@ namespace WelleTro
             X509Certificate2 activo = null;
             foreach (X509Certificate2 certificate in certCollection)
             {
-                CRYPT_KEY_PROV_INFO cryptKeyProvInfo = new CRYPT_KEY_PROV_INFO();
-                try
-                {
-                    cryptKeyProvInfo = GetCertificateContextProperty(certificate);
-                }
-                catch (Exception e)
-                {
-                    Trace.WriteLine("Erro (verDetalleCertificado)" + e.Message);
-                    continue;
-                }
-                Console.WriteLine("CRYPT_KEY_PROV_INFO");
-                Console.WriteLine(cryptKeyProvInfo.pwszProvName);
-                if (cryptKeyProvInfo.pwszProvName == (string)conf.Globals._data_["CSPProviderName"] ||
-                    cryptKeyProvInfo.pwszProvName == (string)conf.Globals._data_["KSPProviderName"]
-                    )
+                if (esCertificadoDelProveedor(certificate, "verDetalleCertificado"))
                 {
                     activo = certificate;
                     break;
@@ -693,6 +665,28 @@ namespace WelleTro
 
             store.Close();
             return activo;
+        }
+
+        /// <summary>
+        /// true cuando la llave del certificado está en el proveedor CSP o KSP de los parámetros;
+        /// false también cuando no se puede leer su propiedad (se registra con el nombre de origen).
+        /// </summary>
+        private static bool esCertificadoDelProveedor(X509Certificate2 certificate, string origen)
+        {
+            CRYPT_KEY_PROV_INFO cryptKeyProvInfo = new CRYPT_KEY_PROV_INFO();
+            try
+            {
+                cryptKeyProvInfo = GetCertificateContextProperty(certificate);
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine("Erro (" + origen + ")" + e.Message);
+                return false;
+            }
+            Console.WriteLine("CRYPT_KEY_PROV_INFO");
+            Console.WriteLine(cryptKeyProvInfo.pwszProvName);
+            return cryptKeyProvInfo.pwszProvName == (string)conf.Globals._data_["CSPProviderName"] ||
+                cryptKeyProvInfo.pwszProvName == (string)conf.Globals._data_["KSPProviderName"];
         }
 
         public static void verDetalleCertificado()
