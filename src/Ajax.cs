@@ -25,7 +25,7 @@ namespace WelleTro
                 ServicePointManager.Expect100Continue = true;
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 ServicePointManager.DefaultConnectionLimit = 9999;
-                byte[] dataJson = Encoding.UTF8.GetBytes(data);
+                byte[] dataJson = Encoding.UTF8.GetBytes(data ?? "");
                 HttpWebRequest clienteHttp = (HttpWebRequest)WebRequest.Create(url);
 
                 clienteHttp.ContentType = "application/json";

@@ -598,7 +598,7 @@ namespace WelleTro
             Trace.WriteLine(data["User"]["master"]);
 
             var dataParce = data.ToString();
-            byte[] plainTextBytes = System.Text.Encoding.ASCII.GetBytes(dataParce);
+            byte[] plainTextBytes = System.Text.Encoding.UTF8.GetBytes(dataParce);
             var data64 = Convert.ToBase64String(plainTextBytes);
             _memory.upData(data64);
         }
@@ -673,11 +673,16 @@ namespace WelleTro
         {
             //Qr OTP
             System.Diagnostics.Trace.WriteLine(uri);
-            QRCodeGenerator qrGenerator = new QRCodeGenerator();
-            QRCodeData qrCodeData = qrGenerator.CreateQrCode(uri, QRCodeGenerator.ECCLevel.Q);
-            QRCode qrCode = new QRCode(qrCodeData);
-            Bitmap qrCodeImage = qrCode.GetGraphic(20);
-            this.pictureBoxQr.Image = qrCodeImage;
+            using (QRCodeGenerator qrGenerator = new QRCodeGenerator())
+            using (QRCodeData qrCodeData = qrGenerator.CreateQrCode(uri, QRCodeGenerator.ECCLevel.Q))
+            using (QRCode qrCode = new QRCode(qrCodeData))
+            {
+                Bitmap qrCodeImage = qrCode.GetGraphic(20);
+                Image anterior = this.pictureBoxQr.Image;
+                this.pictureBoxQr.Image = qrCodeImage;
+                if (anterior != null)
+                    anterior.Dispose();
+            }
         }
 
         private void txtUserName_TextChanged(object sender, EventArgs e)

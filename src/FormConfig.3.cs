@@ -554,8 +554,8 @@ namespace WelleTro
             {
                 string finalUrl = (string)Globals._data_["router"]["sendEmailC"]["fullPath"];
                 string finalUrlmethod = (string)Globals._data_["router"]["sendEmailC"]["method"];
-                // The code is stored before sending. Send failures are only traced, so the caller
-                // still moves on to the code-entry view.
+                // The code is stored before sending. Send failures are traced and passed on, so the
+                // caller shows them and does not move on to the code-entry view.
                 TEMP_OTP_EMAIL_CODE = generarCodigoOtp();
 
                 CylaVik.ApiEmail.sendEmailOtp(finalUrl, userName, aDataCert[0], aDataCert[2], finalUrlmethod, TEMP_OTP_EMAIL_CODE.ToString(), accurateTime);
@@ -573,6 +573,7 @@ namespace WelleTro
             catch (Exception exception)
             {
                 Trace.WriteLine("Error enviando email OTP : " + exception.Message);
+                throw;
             }
         }
 
@@ -612,9 +613,10 @@ namespace WelleTro
             this.timer2.Interval = 1;
             // The handler unhooks itself and stops the timer before running the action, so the
             // action runs only once per call. The panel is hidden only after the action returns.
-            this.testFun = (a, b) =>
+            EventHandler propio = null;
+            this.testFun = propio = (a, b) =>
             {
-                this.timer2.Tick -= this.testFun;
+                this.timer2.Tick -= propio;
                 this.timer2.Stop();
                 myMethodName(); 
                 this.panelCarga.Visible = false;
@@ -962,7 +964,8 @@ namespace WelleTro
                 this.msgGeneral("Error", "No tiene certificados disponibles.");
                 return;
             }
-            this.panel6.Controls.Clear();
+            while (this.panel6.Controls.Count > 0)
+                this.panel6.Controls[0].Dispose();
             for (int i = 0; i < json_certs.Count; i++)
             {
                 try

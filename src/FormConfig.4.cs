@@ -73,7 +73,7 @@ namespace WelleTro
                     ASOCI_TEMP_OTP_EMAIL_CODE_ATTEMPS = 3;
                     string vCertificadoLogin = rLoad[1];
                     string[] datosCertificado = extraerDatosCertificado(vCertificadoLogin);
-                    Trace.WriteLine(datosCertificado[3].Trim().ToLower());
+                    Trace.WriteLine(datosCertificado.Length > 3 ? datosCertificado[3].Trim().ToLower() : "");
                     string SIIF = (string)Globals._data_["SIIF"];
                     // Index 3 is read as the certificate's description only when there are more
                     // than three fields. The match is a case-insensitive substring test against
@@ -250,7 +250,8 @@ namespace WelleTro
             }
             int plusHeight = 0;
             int count = 0;
-            this.panel5.Controls.Clear();
+            while (this.panel5.Controls.Count > 0)
+                this.panel5.Controls[0].Dispose();
             // One slot per linked certificate plus one for the account's row, indexed by count.
             // Entries that fail to load leave slots null at the end, and
             // componenteCertificado_Click skips those.
@@ -546,6 +547,8 @@ namespace WelleTro
             Image image2 = Image.FromStream(_imageResourcePath2);
             Image image3 = Image.FromStream(_imageResourcePath3);
             Trace.WriteLine("button select : " + button.Name);
+            // The images the buttons show until now are released once every button has its new one.
+            Image[] anteriores = _aButtons.Where(b => b != null).Select(b => b.BackgroundImage).Distinct().ToArray();
             for (int i = 0; i < _aButtons.Length; i++)
             {
                 if (_aButtons[i] == null) { continue; }
@@ -560,6 +563,8 @@ namespace WelleTro
                 Trace.WriteLine("SELECTED_USER : " + SELECTED_USER);
                 Trace.WriteLine("button : " + _aButtons[i].Name);
             }
+            foreach (Image anterior in anteriores)
+                anterior.Dispose();
         }
         
 

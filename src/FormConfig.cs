@@ -107,9 +107,8 @@ namespace WelleTro
 
         private void FormConfig_Load(object sender, EventArgs e)
         {
-            // A failure in init is only traced. The form still loads and is shown, possibly with
-            // fields and controls left half set up. The trace lines go nowhere unless a trace
-            // listener is configured.
+            // A failure in init is traced and shown to the user. The form still loads and is
+            // shown, possibly with fields and controls left half set up.
             try
             {
                 init();
@@ -120,6 +119,7 @@ namespace WelleTro
                 Trace.WriteLine(AppDomain.CurrentDomain.BaseDirectory);
                 Trace.WriteLine("FormConfig_Load Error = " + ex.Message);
                 Trace.WriteLine("FormConfig_Load Trace = " + ex.StackTrace);
+                this.msgGeneral("Error", ex.Message);
             }
             // Servicio de estado en el puerto 8000, en un hilo de fondo que termina con el programa.
             Thread hiloHttpServer = new Thread(new ParameterizedThreadStart(HttpServer.run));

@@ -15,7 +15,7 @@ namespace WelleTro
         public static string url = "http://localhost:8000/";
         public static int pageViews = 0;
         public static int requestCount = 0;
-        public static bool limiteTiempoAlcanzado = false;
+        public static volatile bool limiteTiempoAlcanzado = false;
         public static System.Timers.Timer _timer;
         public static string pageData =
             "<!DOCTYPE><html>" +

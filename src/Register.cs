@@ -18,7 +18,7 @@ namespace WelleTro
             {
                 Boolean insert = false;
                 string keyString = @"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Control\Cryptography\Configuration\Local\Default\00010001\KEY_STORAGE";
-                string[] registerValue = (string[])Registry.GetValue(keyString, "Providers", new string[] { "Default if TestArray does not exist." });
+                string[] registerValue = (string[])Registry.GetValue(keyString, "Providers", new string[0]);
                 // One slot larger than the current list; the last slot is filled and written only
                 // when the provider is missing.
                 string[] newArray = new string[registerValue.Length + 1];

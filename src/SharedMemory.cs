@@ -27,12 +27,16 @@ namespace WelleTro
            
               // CreateOrOpen reuses an existing mapping of the same name. The encrypted message in
               // UTF-8 must fit in 1024 bytes or the write throws.
+              // The previous mapping is released only after the new handle is open, so the named
+              // region stays alive for the reader.
+              MemoryMappedFile anterior = mmf;
               mmf = MemoryMappedFile.CreateOrOpen((string)Globals._data_["sharedMemoryId"], 1024);
+              if (anterior != null)
+                  anterior.Dispose();
 
 
-                MemoryMappedViewAccessor viewAccessor = mmf.CreateViewAccessor();
-
-
+                using (MemoryMappedViewAccessor viewAccessor = mmf.CreateViewAccessor())
+                {
                 //escribe logica en memoria compartida                    
                 string c = Crypt.encrypt(concatHeader(text));
                     
@@ -40,6 +44,7 @@ namespace WelleTro
                 // Writes from offset 0 without clearing, so bytes beyond a shorter message remain
                 // from the previous write; readers rely on the length prefix.
                 viewAccessor.WriteArray(0, arra, 0, arra.Length);
+                }
 
             }
             catch (Exception e)
@@ -57,16 +62,20 @@ namespace WelleTro
             try
             {
                 // 13000 bytes; this data is written without encryption.
+                MemoryMappedFile anterior = mmfData;
                 mmfData = MemoryMappedFile.CreateOrOpen((string)Globals._data_["sharedMemoryIdData"], 13000);
+                if (anterior != null)
+                    anterior.Dispose();
 
 
-                MemoryMappedViewAccessor viewAccessor = mmfData.CreateViewAccessor();
-
+                using (MemoryMappedViewAccessor viewAccessor = mmfData.CreateViewAccessor())
+                {
                 Console.WriteLine(concatHeader(text));
                 //escribe logica en memoria compartida                    
 
                 byte[] arra = System.Text.Encoding.UTF8.GetBytes(concatHeader(text));
                 viewAccessor.WriteArray(0, arra, 0, arra.Length);
+                }
                 
             }
             catch (Exception e)

@@ -144,7 +144,7 @@ namespace WelleTro
                 else if (availableCertificates.Count > 1)
                 {
                     string keyStoreUuid = (string)response_data["availableCertificates"][0]["keyStoreUuid"];
-                    data = "{\"user\":\"" + user + "\",\"password\":\"" + password + "\",\"logicAlias\":\"SignPKCS7Logic\",\"fileName\":\"prueba.txt\",\"keyStoreUuid\":" + keyStoreUuid + ",\"operationUuid\": " + operationUuid + ",\"message\":\"3b95a852b194e3611b8729c526011c66c7f1458a2c701059a60f5cfbac353a95\"}";
+                    data = "{\"user\":\"" + user + "\",\"password\":\"" + encrypPass + "\",\"logicAlias\":\"SignPKCS7Logic\",\"fileName\":\"prueba.txt\",\"keyStoreUuid\":\"" + keyStoreUuid + "\",\"operationUuid\": \"" + operationUuid + "\",\"message\":\"3b95a852b194e3611b8729c526011c66c7f1458a2c701059a60f5cfbac353a95\"}";
                     String res2 = Ajax.send(url, data, method);
                     Trace.WriteLine("response ajax2");
                     Trace.WriteLine(res2);

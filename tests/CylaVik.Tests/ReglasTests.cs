@@ -133,6 +133,13 @@ namespace CylaVik.Tests
         [Fact]
         public void ActualizacionesDelIniBasicoConservanLasDemasClaves()
         {
+            // Parameters the per-user template cannot be built from leave no file behind.
+            JObject parametros = Globals._data_;
+            Globals._data_ = (JObject)parametros.DeepClone();
+            Globals._data_.Remove("trustChain");
+            Assert.ThrowsAny<Exception>(() => Globals.loadConfig("anatorres"));
+            Globals._data_ = parametros;
+
             Globals.updateUserDefault("anatorres");
             Globals.updateModoOtp("email");
             Globals.updateEnviorment("qa");
@@ -160,6 +167,7 @@ namespace CylaVik.Tests
         public void AjaxDevuelveElCuerpoDeUnErrorHttpYFallaSinServidor()
         {
             Assert.Equal(1, (int)JObject.Parse(Ajax.send("http://127.0.0.1:3005/noexiste", "{}", "POST"))["error"]);
+            Assert.Equal("200", (string)JObject.Parse(Ajax.send("http://127.0.0.1:3005/parametersLocal", null, "GET"))["statusCode"]);
             Assert.Equal("Error de conexión con el servidor.", Assert.Throws<Exception>(() => Ajax.send("http://127.0.0.1:9/", "{}", "POST")).Message);
         }
     }

@@ -22,7 +22,7 @@ namespace CylaVik.conf
         /**
          * Signing service
          */
-        public static bool serviciosActivosFirma = false;
+        public static volatile bool serviciosActivosFirma = false;
 
         /**
          * Enviorment
@@ -355,6 +355,8 @@ namespace CylaVik.conf
             }catch(Exception e){
             
             System.Diagnostics.Trace.WriteLine(e.ToString());
+            // No half-made file stays behind: the next load makes it again.
+            File.Delete(pathDirTemp + "\\" + userName);
             return false;
             }
 
