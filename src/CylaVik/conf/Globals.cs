@@ -334,10 +334,9 @@ namespace CylaVik.conf
 
         public static bool createFileConfig(string userName)
         {
+            string pathConfig = pathDirTemp + "\\" + userName;
             try
             {
-                string pathConfig = pathDirTemp + "\\" + userName;
-
                 var parser = new FileIniDataParserWrapper();
 
                 // File.Create returns an open stream; closing it at once releases the handle
@@ -356,7 +355,7 @@ namespace CylaVik.conf
             
             System.Diagnostics.Trace.WriteLine(e.ToString());
             // No half-made file stays behind: the next load makes it again.
-            File.Delete(pathDirTemp + "\\" + userName);
+            File.Delete(pathConfig);
             return false;
             }
 
