@@ -65,14 +65,20 @@ case "${1:-}" in
         compilar
         dotnet build "$RAIZ/tests/CylaVik.Tests" -nologo -v q
         PAQUETES=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
-        CONSOLA=$(ls "$PAQUETES"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+        # The console runs from the tests' folder, in its own AppDomain, with the legacy policy for
+        # unhandled exceptions: when Mono aborts its timers' thread in the middle of a sort at the
+        # end, the sort wraps the abort in another exception, and xunit's handler for it would
+        # hang the unload or fail the exit.
+        PRUEBAS=$RAIZ/tests/CylaVik.Tests/bin/Debug/net48
+        cp "$PAQUETES"/xunit.runner.console/2.9.3/tools/net48/* "$PRUEBAS"/
+        sed -i 's|<runtime>|<runtime><legacyUnhandledExceptionPolicy enabled="1" />|' "$PRUEBAS/xunit.console.exe.config"
         # The tests' own user profile: INI files, Mono's certificate and key stores.
         HOME=$(mktemp -d)
         export HOME
         export CYLAVIK_STUB_STATE=$HOME/servicio
         servicio "$CYLAVIK_STUB_STATE"
         pantalla
-        MONO_IOMAP=all mono "$CONSOLA" "$RAIZ/tests/CylaVik.Tests/bin/Debug/net48/CylaVik.Tests.dll" -parallel none -noshadow "$@"
+        MONO_IOMAP=all mono "$PRUEBAS/xunit.console.exe" "$PRUEBAS/CylaVik.Tests.dll" -appdomains denied -parallel none -noshadow "$@"
         ;;
     start)
         shift

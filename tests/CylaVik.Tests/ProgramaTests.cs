@@ -91,11 +91,6 @@ namespace CylaVik.Tests
                 }
             });
             primera.Start();
-            // xunit's AppDomain gives a BaseDirectory without the final separator that Program adds
-            // img\logo.ico to.
-            string img = AppDomain.CurrentDomain.BaseDirectory + "img";
-            Directory.CreateDirectory(img);
-            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(FormConfig).Assembly.Location), "img", "logo.ico"), Path.Combine(img, "logo.ico"), true);
             tomado.WaitOne();
             Registro registro = new Registro();
             Trace.Listeners.Add(registro);
