@@ -181,7 +181,7 @@ namespace CylaVik.Tests
 
             Sesion.Activar(f, "anatorres", "Clave2024");
             // The expiry balloon goes with its icon while the message loop still runs: Close ends
-            // it with Application.Exit, and a balloon left to the finalizer fails the AppDomain unload.
+            // it with Application.Exit, and a balloon left to the finalizer throws when the run ends.
             Sesion.Campo<NotifyIcon>(f, "notifyIcon1").Visible = false;
             f.Close();
             Assert.Null(Certificate.buscarCertificadoActivo());
