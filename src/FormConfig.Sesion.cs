@@ -299,7 +299,7 @@ namespace WelleTro
         /// <summary>
         /// Marshals to the UI thread and blocks until done, for callers running on another thread.
         /// </summary>
-        public void testFun2()
+        public void invocarFormStateNormal()
         {
             MethodInvoker inv = new MethodInvoker(this.cambiarFormStateNormal);
             this.Invoke(inv);
@@ -603,7 +603,7 @@ namespace WelleTro
         /// Runs the action on a later timer tick instead of right away, so the loading panel added
         /// here gets painted before the possibly slow action blocks the form.
         /// </summary>
-        public void asyncfunction(Control con, Action myMethodName)
+        public void asyncfunction(Control con, Action accion)
         {
             // Adding the shared panel to another control's collection moves it there, since a
             // control has one parent. This is how it follows whichever tab started the work.
@@ -614,14 +614,14 @@ namespace WelleTro
             // The handler unhooks itself and stops the timer before running the action, so the
             // action runs only once per call. The panel is hidden only after the action returns.
             EventHandler propio = null;
-            this.testFun = propio = (a, b) =>
+            this.accionTimer2 = propio = (a, b) =>
             {
                 this.timer2.Tick -= propio;
                 this.timer2.Stop();
-                myMethodName(); 
+                accion(); 
                 this.panelCarga.Visible = false;
             };
-            this.timer2.Tick += this.testFun;
+            this.timer2.Tick += this.accionTimer2;
             this.timer2.Start();
         }
 

@@ -131,7 +131,7 @@ namespace WelleTro
         /// Null until a handler is assigned; invoking it directly before then throws
         /// NullReferenceException.
         /// </summary>
-        public EventHandler testFun;
+        public EventHandler accionTimer2;
 
         /// <summary>
         /// Null until assigned; indexing it or reading its length before then throws.

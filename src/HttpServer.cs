@@ -72,13 +72,13 @@ namespace WelleTro
                 // wait for this one.
                 limiteTiempoAlcanzado = false;
                 // Spins until signing services report active or the timer sets
-                // limiteTiempoAlcanzado; testFun2 and the timer start only on the first pass
-                // through.
+                // limiteTiempoAlcanzado; invocarFormStateNormal and the timer start only on the
+                // first pass through.
                 while (!(Globals.serviciosActivosFirma) && !limiteTiempoAlcanzado)
                 {
                      if(primeraVuelta == false)
                     {
-                    FormLocal.testFun2();
+                    FormLocal.invocarFormStateNormal();
                     Console.WriteLine("_____pasa while espera______");
                     _timer.Start();
                     primeraVuelta = true;
@@ -113,7 +113,8 @@ namespace WelleTro
             }
         }
         /// <summary>
-        /// Serves an HTML page with a view counter and calls testFun2 on every request.
+        /// Serves an HTML page with a view counter and calls invocarFormStateNormal on every
+        /// request.
         /// </summary>
         public static async Task HandleIncomingConnections()
         {
@@ -146,7 +147,7 @@ namespace WelleTro
                 Console.WriteLine("______________________");
                 Console.WriteLine("______________________");
                 Console.WriteLine("_________Pasa_________");
-                FormLocal.testFun2();
+                FormLocal.invocarFormStateNormal();
                 Console.WriteLine("_________Pasa_1________");
 
                 // Favicon requests are not counted as page views.
