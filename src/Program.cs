@@ -42,32 +42,32 @@ namespace WelleTro
             }
             formLogin.Visible = false;
 
-            //obtenemos el id del proceso del cylavik
-            string accion = "";
-            string nombreProceso = "";
+            //obtenemos el documento y el modo (sign o verify)
+            string rutaDocumento = "";
+            string modo = "";
             // Only exactly two arguments are read: the first is the document and the second the
             // mode. With any other count both stay empty and the tray instance runs.
             if (Environment.GetCommandLineArgs().Length == 3)
             {
-                accion = Environment.GetCommandLineArgs()[1];
-                nombreProceso = Environment.GetCommandLineArgs()[2];
+                rutaDocumento = Environment.GetCommandLineArgs()[1];
+                modo = Environment.GetCommandLineArgs()[2];
             }
 
 
-            switch (nombreProceso)
+            switch (modo)
             {
                 case "sign":
-                    // nombreProceso already matched the case, so only an empty accion reaches
+                    // modo already matched the case, so only an empty rutaDocumento reaches
                     // this.
-                    if (nombreProceso == "" || accion == "")
+                    if (modo == "" || rutaDocumento == "")
                     {
                         Trace.WriteLine("Faltan parametros para ejecutar una acción.");
                         return;
                     }
-                    Application.Run(new FormSign(accion));
+                    Application.Run(new FormSign(rutaDocumento));
                     break;
                 case "verify":
-                    if (nombreProceso == "" || accion == "")
+                    if (modo == "" || rutaDocumento == "")
                     {
                         Trace.WriteLine("Faltan parametros para ejecutar una acción.");
                         return;
@@ -75,7 +75,7 @@ namespace WelleTro
                     try
                     {
                             // A verification that throws is reported as an invalid signature.
-                            var formVerificar = new FormVerificar(CylaVik.Cades.verificar(accion), accion);
+                            var formVerificar = new FormVerificar(CylaVik.Cades.verificar(rutaDocumento), rutaDocumento);
                             Application.Run(formVerificar);
 
                     }
