@@ -25,7 +25,7 @@ namespace WelleTro
             {
                 String vUserNameIns = label121.Text;
                 String vPasswordIns = textBox1.Text;
-                String appendCert = textBox3.Text;
+                String otpAsociar = textBox3.Text;
                 string finalUrl = (string)Globals._data_["router"]["appendCertCipher"]["fullPath"];
                 string method = (string)Globals._data_["router"]["appendCertCipher"]["method"];
                 // Empty fields stop here, before any certificate load or seed is made.
@@ -33,10 +33,10 @@ namespace WelleTro
                 if (vPasswordIns == "") { throw new Exception("Debe ingresar la contraseña del certificado a asociar."); }
                 string userNameCert = vUserNameIns;
                 string passwordCert = vPasswordIns;
-                string keyStoreType = (string)Globals._data_["router"]["signCipher"]["fullPath"];
-                string signAlgorithm = (string)Globals._data_["router"]["signCipher"]["method"];
-                String[] rLoad = Certificate.loadCertificates(userNameCert, passwordCert, keyStoreType, signAlgorithm, false, true, "");
-                String secretOTP = "";
+                string pathCertificados = (string)Globals._data_["router"]["signCipher"]["fullPath"];
+                string methodCertificados = (string)Globals._data_["router"]["signCipher"]["method"];
+                String[] rLoad = Certificate.loadCertificates(userNameCert, passwordCert, pathCertificados, methodCertificados, false, true, "");
+                String uriOTP = "";
                 pictureBox30.Visible = true;
                 textBox3.Visible = true;
                 label73.Visible = true;
@@ -55,10 +55,10 @@ namespace WelleTro
                     // against a seed made from different input.
                     semillaIngreso = OTPCrearSemilla(userNameCert, passwordCert);
 
-                    secretOTP = OTPCrearURI(userNameCert, semillaIngreso);
+                    uriOTP = OTPCrearURI(userNameCert, semillaIngreso);
 
                     label49.Text = semillaIngreso;
-                    generarQr(secretOTP);
+                    generarQr(uriOTP);
                     tabControl1.SelectedTab = tabPage5;
                 }
 
@@ -107,7 +107,7 @@ namespace WelleTro
                 String password = txtPassword.Text;
                 String vUserNameIns = label121.Text;
                 String vPasswordIns = textBox1.Text;
-                String appendCert = textBox3.Text;
+                String otpAsociar = textBox3.Text;
                 string finalUrl = (string)Globals._data_["router"]["appendCertCipher"]["fullPath"];
                 string method = (string)Globals._data_["router"]["appendCertCipher"]["method"];
                 if (vUserNameIns == "") { throw new Exception("Debe ingresar el usuario del certificado a asociar."); }
@@ -117,7 +117,7 @@ namespace WelleTro
                 // but not " 4821".
                 if (ASOCI_TEMP_OTP_EMAIL_CODE!=0)
                 {
-                    if (ASOCI_TEMP_OTP_EMAIL_CODE.ToString() != appendCert)
+                    if (ASOCI_TEMP_OTP_EMAIL_CODE.ToString() != otpAsociar)
                     {
                         // Three wrong entries use up the count. It goes from 3 to 2 and then 1,
                         // each with a retry message; at 0 the pending code is cleared and the user
@@ -139,15 +139,15 @@ namespace WelleTro
                     // Without a pending e-mail code, the app code is checked against a seed
                     // rebuilt from the same certificate fields as in asociarCertificadoLogin.
                     // Nothing below runs if validarOTP throws.
-                    String semillaD = OTPCrearSemilla(vUserNameIns, vPasswordIns);
-                    validarOTP(semillaD, appendCert);
+                    String semilla = OTPCrearSemilla(vUserNameIns, vPasswordIns);
+                    validarOTP(semilla, otpAsociar);
                 }
 
                 string userNameCert = vUserNameIns;
                 string passwordCert = vPasswordIns;
-                string keyStoreType = (string)Globals._data_["router"]["signCipher"]["fullPath"];
-                string signAlgorithm = (string)Globals._data_["router"]["signCipher"]["method"];
-                Certificate.loadCertificates(userNameCert, passwordCert, keyStoreType, signAlgorithm, true, false, "");
+                string pathCertificados = (string)Globals._data_["router"]["signCipher"]["fullPath"];
+                string methodCertificados = (string)Globals._data_["router"]["signCipher"]["method"];
+                Certificate.loadCertificates(userNameCert, passwordCert, pathCertificados, methodCertificados, true, false, "");
                 Trace.WriteLine("finalUrl");
                 Trace.WriteLine(finalUrl);
                 // The account's own user name and password (txtUserName, txtPassword) are sent
@@ -189,14 +189,14 @@ namespace WelleTro
                 String user_name = txtUserName.Text;
                 String password = txtPassword.Text;
                 String certToRemove = DELETE_SELECTED_USER;
-                String removeCert = textBox4.Text;
+                String otpRetirar = textBox4.Text;
                 string finalUrl = (string)Globals._data_["router"]["removeCertCipher"]["fullPath"];
                 string method = (string)Globals._data_["router"]["removeCertCipher"]["method"];
                 // DELETE_SELECTED_USER is cleared and set again on each trash click, so an empty
                 // value means no row was picked.
                 if (certToRemove == "") { throw new Exception("Debe ingresar el usuario del certificado a retirar."); }
-                String semilla2 = OTPCrearSemilla(user_name, password);
-                validarOTP(semilla2, removeCert);
+                String semilla = OTPCrearSemilla(user_name, password);
+                validarOTP(semilla, otpRetirar);
                 Trace.WriteLine("finalUrl");
                 Trace.WriteLine(finalUrl);
                 Certificate.removeCert(finalUrl, method, user_name, password, certToRemove);
@@ -263,15 +263,15 @@ namespace WelleTro
             // its parts inside that band.
             plusHeight+=105;
             count++;
-            string keyStoreType    = (string)Globals._data_["router"]["signCipher"]["fullPath"];
-            string signAlgorithm   = (string)Globals._data_["router"]["signCipher"]["method"];
+            string pathCertificados = (string)Globals._data_["router"]["signCipher"]["fullPath"];
+            string methodCertificados = (string)Globals._data_["router"]["signCipher"]["method"];
             for (int i = 0; i < availableCertificates.Count; i++)
             {
                 try
                 {
                     // If loading or parsing throws, the catch logs it and skips this entry without
                     // advancing plusHeight or count, so the shown rows stay contiguous.
-                    String[] rLoad = Certificate.loadCertificates((string) availableCertificates[i]["userId"], password, keyStoreType, signAlgorithm, false, true, user_name);
+                    String[] rLoad = Certificate.loadCertificates((string) availableCertificates[i]["userId"], password, pathCertificados, methodCertificados, false, true, user_name);
                     arrayDatosCert = Certificate.datosCertificado((string) availableCertificates[i]["x509Certificate"]);
 
                     crearComponenteCertificadoSeleccionar((string)availableCertificates[i]["userId"], arrayDatosCert[0], arrayDatosCert[1], arrayDatosCert[3], plusHeight, count,false);
@@ -372,17 +372,17 @@ namespace WelleTro
             // eliminarAppendCert_Click read back, so two rows with the same id would be checked
             // together.
             button.Name = user;
-            Assembly _assembly2 = Assembly.GetExecutingAssembly();
-            string _imageResourcePath2 = "CylaVik.cambiar_check_off.png";
+            Assembly _assemblyCheck = Assembly.GetExecutingAssembly();
+            string _imageResourcePathCheck = "CylaVik.cambiar_check_off.png";
 
             // The row whose user matches SELECTED_USER starts with the check mark on.
             if (user == SELECTED_USER)
             {
-                _imageResourcePath2 = "CylaVik.cambiar_check_on.png";
+                _imageResourcePathCheck = "CylaVik.cambiar_check_on.png";
             }
             
-            Image image2 = Image.FromStream(_assembly2.GetManifestResourceStream(_imageResourcePath2));
-            button.BackgroundImage = image2;
+            Image imageCheck = Image.FromStream(_assemblyCheck.GetManifestResourceStream(_imageResourcePathCheck));
+            button.BackgroundImage = imageCheck;
             button.BackgroundImageLayout = ImageLayout.None;
             button.Location = new Point(0, y);
             button.Width = 20;
@@ -398,17 +398,17 @@ namespace WelleTro
 
             this._aButtons[count] = button;
 
-            PictureBox pictureBox2 = new PictureBox();
+            PictureBox pictureBoxLinea = new PictureBox();
             button.Name = user;
             Assembly _assemblyLinea = Assembly.GetExecutingAssembly();
             string _imageResourcePathLinea = "CylaVik.linea.png";
             Image imageLinea = Image.FromStream(_assemblyLinea.GetManifestResourceStream(_imageResourcePathLinea));
-            pictureBox2.Image = imageLinea;
-            pictureBox2.BackgroundImageLayout = ImageLayout.None;
-            pictureBox2.Location = new Point(0, y + plusY + 25 + 15 + 15 + 15);
-            pictureBox2.Cursor = Cursors.Hand;
-            pictureBox2.BackColor = Color.Transparent;
-            pictureBox2.SizeMode = PictureBoxSizeMode.AutoSize;
+            pictureBoxLinea.Image = imageLinea;
+            pictureBoxLinea.BackgroundImageLayout = ImageLayout.None;
+            pictureBoxLinea.Location = new Point(0, y + plusY + 25 + 15 + 15 + 15);
+            pictureBoxLinea.Cursor = Cursors.Hand;
+            pictureBoxLinea.BackColor = Color.Transparent;
+            pictureBoxLinea.SizeMode = PictureBoxSizeMode.AutoSize;
 
             // utilidad eliminar
             Button buttonEliminar = new Button();
@@ -442,7 +442,7 @@ namespace WelleTro
             this.panel5.Controls.Add(labelName);
             this.panel5.Controls.Add(labelSubordinada);
             this.panel5.Controls.Add(labelDescription);
-            this.panel5.Controls.Add(pictureBox2);
+            this.panel5.Controls.Add(pictureBoxLinea);
             this.panel5.Controls.Add(button);
 
         }
@@ -540,23 +540,23 @@ namespace WelleTro
             Button button = (Button)sender;
 
 
-            Assembly _assembly2 = Assembly.GetExecutingAssembly();
-            Stream _imageResourcePath2 = _assembly2.GetManifestResourceStream("CylaVik.cambiar_check_on.png");
-            Stream _imageResourcePath3 = _assembly2.GetManifestResourceStream("CylaVik.cambiar_check_off.png");
+            Assembly _assembly = Assembly.GetExecutingAssembly();
+            Stream streamCheckOn = _assembly.GetManifestResourceStream("CylaVik.cambiar_check_on.png");
+            Stream streamCheckOff = _assembly.GetManifestResourceStream("CylaVik.cambiar_check_off.png");
 
-            Image image2 = Image.FromStream(_imageResourcePath2);
-            Image image3 = Image.FromStream(_imageResourcePath3);
+            Image imageCheckOn = Image.FromStream(streamCheckOn);
+            Image imageCheckOff = Image.FromStream(streamCheckOff);
             Trace.WriteLine("button select : " + button.Name);
             // The images the buttons show until now are released once every button has its new one.
             Image[] anteriores = _aButtons.Where(b => b != null).Select(b => b.BackgroundImage).Distinct().ToArray();
             for (int i = 0; i < _aButtons.Length; i++)
             {
                 if (_aButtons[i] == null) { continue; }
-                _aButtons[i].BackgroundImage = image3;
+                _aButtons[i].BackgroundImage = imageCheckOff;
                 _aButtons[i].BackgroundImageLayout = ImageLayout.None;
                 if (_aButtons[i].Name == button.Name)
                 {
-                    _aButtons[i].BackgroundImage = image2;
+                    _aButtons[i].BackgroundImage = imageCheckOn;
                     _aButtons[i].BackgroundImageLayout = ImageLayout.None;
                     SELECTED_USER = button.Name;
                 }
