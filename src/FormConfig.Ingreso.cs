@@ -361,12 +361,12 @@ namespace WelleTro
                     validarOTP(secret, pin);
                 }
 
-                var seguridadSecret = "";
+                var masterUser = "";
                 if (SELECTED_USER != txtUserName.Text)
                 {
-                    seguridadSecret = txtUserName.Text;
+                    masterUser = txtUserName.Text;
                 }
-                var output = Certificate.loadCertificates((string)userName, password, pathCertificados, method, true, false, seguridadSecret);
+                var output = Certificate.loadCertificates((string)userName, password, pathCertificados, method, true, false, masterUser);
                 var repsonseCertificate = JArray.Parse(output[1]);
 
                 string keyStoreUuid = "";

@@ -478,12 +478,12 @@ namespace WelleTro
                 {
                     this.label15.Text = "Ingresa el código OTP enviado al email";
                     System.Diagnostics.Trace.WriteLine(_aDataCert_principal[3].Trim().ToLower());
-                    string text = (string)Globals._data_["SIIF"];
+                    string SIIF = (string)Globals._data_["SIIF"];
                     // Certificates whose type text contains the configured SIIF value are refused
                     // in email mode.
-                    if (this._aDataCert_principal.Length > 3 && this._aDataCert_principal[3].Trim().ToLower().Contains(text.ToLower()))
+                    if (this._aDataCert_principal.Length > 3 && this._aDataCert_principal[3].Trim().ToLower().Contains(SIIF.ToLower()))
                     {
-                        throw new Exception("Los certificados de tipo "+text+" no permiten OTP por email. Cambie a la opción OTP -> App");
+                        throw new Exception("Los certificados de tipo "+SIIF+" no permiten OTP por email. Cambie a la opción OTP -> App");
                     }
                     this.enviarOtpEmail(user, this._aDataCert_principal);
                     viewNextController = "2";
@@ -926,7 +926,7 @@ namespace WelleTro
             int countVeriCertAsoci = 0;
             string user_principal = this.txtUserName.Text;
             string password_principal = this.txtPassword.Text;
-            JArray myJSONArray = null;
+            JArray certificadosHijos = null;
 
             // CERT_SERIALNUMBER stays empty unless the main certificate data had a fifth element.
             // Without it, nothing can be listed.
@@ -941,7 +941,7 @@ namespace WelleTro
                 string finalUrlCmethod = (string)Globals._data_["router"]["childrenCertCipher"]["method"];
                 System.Diagnostics.Trace.WriteLine( "finalUrl");
                 System.Diagnostics.Trace.WriteLine( finalUrl);
-                myJSONArray = Certificate.childrenCert(finalUrlC, finalUrlCmethod, user_principal, password_principal);
+                certificadosHijos = Certificate.childrenCert(finalUrlC, finalUrlCmethod, user_principal, password_principal);
             }
 
             radio_otp_asoc_a_on.Visible = true;
@@ -983,7 +983,7 @@ namespace WelleTro
                     {
                         continue;
                     }
-                    if (this.verificarCertYaAgregado(myJSONArray, user))
+                    if (this.verificarCertYaAgregado(certificadosHijos, user))
                     {
                         continue;
                     }

@@ -38,12 +38,12 @@ namespace WelleTro
                 using (MemoryMappedViewAccessor viewAccessor = mmf.CreateViewAccessor())
                 {
                 //escribe logica en memoria compartida                    
-                string c = Crypt.encrypt(concatHeader(text));
+                string cifrado = Crypt.encrypt(concatHeader(text));
                     
-                byte[] arra = System.Text.Encoding.UTF8.GetBytes(c);
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(cifrado);
                 // Writes from offset 0 without clearing, so bytes beyond a shorter message remain
                 // from the previous write; readers rely on the length prefix.
-                viewAccessor.WriteArray(0, arra, 0, arra.Length);
+                viewAccessor.WriteArray(0, bytes, 0, bytes.Length);
                 }
 
             }
@@ -73,8 +73,8 @@ namespace WelleTro
                 Console.WriteLine(concatHeader(text));
                 //escribe logica en memoria compartida                    
 
-                byte[] arra = System.Text.Encoding.UTF8.GetBytes(concatHeader(text));
-                viewAccessor.WriteArray(0, arra, 0, arra.Length);
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(concatHeader(text));
+                viewAccessor.WriteArray(0, bytes, 0, bytes.Length);
                 }
                 
             }

@@ -181,10 +181,10 @@ namespace WelleTro
                     cert = new X509Certificate2(Convert.FromBase64String((string)availableCertificates[i]["x509Certificate"]));
                 }
 
-                string sCertB64 = cert.SignatureAlgorithm.FriendlyName;
+                string algoritmo = cert.SignatureAlgorithm.FriendlyName;
                 Trace.WriteLine("algorithm");
-                Trace.WriteLine(sCertB64);
-                if (sCertB64.ToLower().Contains("ecdsa"))
+                Trace.WriteLine(algoritmo);
+                if (algoritmo.ToLower().Contains("ecdsa"))
                 {
                     Trace.WriteLine("cert.PublicKey.Oid.FriendlyName");
                     Trace.WriteLine(cert.PublicKey.Oid.FriendlyName);
