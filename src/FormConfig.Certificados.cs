@@ -234,7 +234,7 @@ namespace WelleTro
 
             // A null reply means nothing is linked. showEmptyMsg silences only this case; the
             // one-row case below always shows the panel.
-            if ((object)availableCertificates == null)
+            if (availableCertificates == null)
             {
 
                 if (showEmptyMsg)

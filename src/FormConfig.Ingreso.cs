@@ -323,7 +323,7 @@ namespace WelleTro
             try
             {
                 var expiraSegundos = validarTiempoExpira();
-                var userName = (string)SELECTED_USER;
+                var userName = SELECTED_USER;
                 var password = txtPassword.Text;
                 string secret;
                 var pin = textBoxPin.Text;
@@ -366,7 +366,7 @@ namespace WelleTro
                 {
                     masterUser = txtUserName.Text;
                 }
-                var output = Certificate.loadCertificates((string)userName, password, pathCertificados, method, true, false, masterUser);
+                var output = Certificate.loadCertificates(userName, password, pathCertificados, method, true, false, masterUser);
                 var repsonseCertificate = JArray.Parse(output[1]);
 
                 string keyStoreUuid = "";
@@ -413,7 +413,7 @@ namespace WelleTro
                 }
 
                 seguridadOTP = true;
-                Globals.guardarConfUsuario(this.txtUserName.Text, (string)SELECTED_USER);
+                Globals.guardarConfUsuario(this.txtUserName.Text, SELECTED_USER);
                 sharedInitConfig(password);
                 activarTimeOut(expiraSegundos);
                 tabControl1.SelectedTab = tabPage3;
@@ -434,7 +434,7 @@ namespace WelleTro
         {
             try
             {
-                var userName = (string)SELECTED_USER;
+                var userName = SELECTED_USER;
                 var password = txtPassword.Text;
                 var pin = textBoxPin.Text;
 
@@ -474,7 +474,7 @@ namespace WelleTro
         {
             try
             {
-                var userName = (string)SELECTED_USER;
+                var userName = SELECTED_USER;
                 var password = txtPassword.Text;
                 var pin = textBoxPin.Text;
 
