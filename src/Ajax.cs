@@ -50,8 +50,7 @@ namespace WelleTro
                 var webResponse = (System.Net.HttpWebResponse)clienteHttp.GetResponse();
                 using (StreamReader sr = new StreamReader(webResponse.GetResponseStream()))
                 {
-                    string rs = sr.ReadToEnd();
-                    return rs;
+                    return sr.ReadToEnd();
 
                 }
 

@@ -256,8 +256,7 @@ namespace WelleTro
             // Entries that fail to load leave slots null at the end, and
             // componenteCertificado_Click skips those.
             _aButtons = new Button[availableCertificates.Count + 1];
-            String[] arrayDatosCert;
-            arrayDatosCert = Certificate.datosCertificado((string) JArray.Parse(sAvailableCertificates)[0]["x509Certificate"]);
+            String[] arrayDatosCert = Certificate.datosCertificado((string) JArray.Parse(sAvailableCertificates)[0]["x509Certificate"]);
             crearComponenteCertificadoSeleccionar(txtUserName.Text, arrayDatosCert[0], arrayDatosCert[1], arrayDatosCert[3], plusHeight, count,true);
             // Each row takes 105 pixels of height; crearComponenteCertificadoSeleccionar places
             // its parts inside that band.
@@ -602,7 +601,6 @@ namespace WelleTro
         public void cambiarCertificadoFirmante()
         {
             Trace.WriteLine("SELECTED_USER : " + SELECTED_USER + " -  labelUsuarioActivo.Text :" + labelUsuarioActivo.Text);
-            var partialUser = labelUsuarioActivo.Text.Split();
             eliminarCertificados();
             asyncfunction(tabPage13, validarIngresoAsyncHijo);
         }

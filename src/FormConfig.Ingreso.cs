@@ -32,8 +32,7 @@ namespace WelleTro
             {
                 try
                 {
-                    IPAddress[] addresses;
-                    addresses = Dns.GetHostAddresses("pool.ntp.org");
+                    IPAddress[] addresses = Dns.GetHostAddresses("pool.ntp.org");
                     using (var client = new NtpClient(addresses[0], 123))
                     {
                         offset = client.GetCorrectionOffset();
@@ -278,8 +277,7 @@ namespace WelleTro
 
             using (SHA256 hash = SHA256.Create())
             {
-                Encoding enc = Encoding.UTF8;
-                Byte[] result = hash.ComputeHash(enc.GetBytes(value));
+                Byte[] result = hash.ComputeHash(Encoding.UTF8.GetBytes(value));
 
                 foreach (Byte b in result)
                     Sb.Append(b.ToString("x2"));
@@ -520,7 +518,6 @@ namespace WelleTro
             Console.WriteLine(accurateTime.ToString());
             var timeCorrection = new TimeCorrection(accurateTime);
             var totp = new Totp(Base32Encoding.ToBytes(secret), 30, OtpHashMode.Sha1, 6, timeCorrection);
-            var correctTotp = totp.ComputeTotp();
             long timeStepMatched;
             var verificationWindow = new VerificationWindow(2, 2);
             if (!totp.VerifyTotp(pin, out timeStepMatched, verificationWindow))
@@ -597,8 +594,7 @@ namespace WelleTro
             Trace.WriteLine("masterin SHARED");
             Trace.WriteLine(data["User"]["master"]);
 
-            var dataParce = data.ToString();
-            byte[] plainTextBytes = System.Text.Encoding.UTF8.GetBytes(dataParce);
+            byte[] plainTextBytes = System.Text.Encoding.UTF8.GetBytes(data.ToString());
             var data64 = Convert.ToBase64String(plainTextBytes);
             _memory.upData(data64);
         }

@@ -301,8 +301,7 @@ namespace WelleTro
         /// </summary>
         public void invocarFormStateNormal()
         {
-            MethodInvoker inv = new MethodInvoker(this.cambiarFormStateNormal);
-            this.Invoke(inv);
+            this.Invoke(new MethodInvoker(this.cambiarFormStateNormal));
         }
 
         private void FormConfig_Resize(object sender, EventArgs e)
@@ -814,12 +813,9 @@ namespace WelleTro
 
         public string ocultarCorreo(string email)
         {
-            string[] splitter;
-            string res;
-            splitter = email.Split(new char[] { '@' });
+            string[] splitter = email.Split(new char[] { '@' });
             int length= splitter[0].Length;
-            res = splitter[0].Remove(0, length - 2).PadLeft(length, '*') +"@"+ splitter[1];
-            return res;
+            return splitter[0].Remove(0, length - 2).PadLeft(length, '*') +"@"+ splitter[1];
         }
 
         private void extendedPanel_resetotp_confirmar_Click(object sender, EventArgs e)

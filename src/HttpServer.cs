@@ -191,10 +191,9 @@ namespace WelleTro
                 return;
 
             // 30000 ms, so each request waits at most about 30 seconds.
-            var t = new System.Timers.Timer(30000);
-            t.Elapsed += _timer_Elapsed;
+            _timer = new System.Timers.Timer(30000);
+            _timer.Elapsed += _timer_Elapsed;
 
-            _timer = t;
             FormLocal = (FormConfig)localForm;
             // Create a Http server and start listening for incoming connections
             listener = new HttpListener();
@@ -205,8 +204,7 @@ namespace WelleTro
 
 
             // Handle requests            
-            Task listenTask2 = HandleIncomingConnectionsDaltevik();
-            listenTask2.GetAwaiter().GetResult();
+            HandleIncomingConnectionsDaltevik().GetAwaiter().GetResult();
 
             // Close the listener
             listener.Close();

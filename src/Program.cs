@@ -75,8 +75,7 @@ namespace WelleTro
                     try
                     {
                             // A verification that throws is reported as an invalid signature.
-                            var formVerificar = new FormVerificar(CylaVik.Cades.verificar(rutaDocumento), rutaDocumento);
-                            Application.Run(formVerificar);
+                            Application.Run(new FormVerificar(CylaVik.Cades.verificar(rutaDocumento), rutaDocumento));
 
                     }
                     catch (Exception e)

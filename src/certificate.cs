@@ -219,8 +219,7 @@ namespace WelleTro
             var formatLittleEndian = new byte[] { 0x45, 0x43, 0x53, 0x31, 0x20, 0x00, 0x00, 0x00 };
             var derData = Convert.FromBase64String(base64);
             if (derData.Length != 91) throw new InvalidOperationException();
-            var derPrefix = derPublicKeyPrefix;
-            if (!derData.Take(derPrefix.Length).SequenceEqual(derPrefix)) throw new InvalidOperationException();
+            if (!derData.Take(derPublicKeyPrefix.Length).SequenceEqual(derPublicKeyPrefix)) throw new InvalidOperationException();
 
             byte[] array = new byte[formatLittleEndian.Length + 64];
             Buffer.BlockCopy(formatLittleEndian, 0, array, 0, formatLittleEndian.Length);
@@ -249,8 +248,7 @@ namespace WelleTro
         {
             FileIniDataParser parser = new FileIniDataParser();
             IniData data = parser.ReadFile((string)conf.Globals._data_["configNameFile"]);
-            var response = data["User"]["jsonCerts"];
-            return response;
+            return data["User"]["jsonCerts"];
         }
 
         public static void cargarCertificadoCadena(string rutaRoot, string rutaSub)
