@@ -285,9 +285,8 @@ namespace WelleTro
             {
                 this.notifyIcon1.BalloonTipTitle = "CylaVik (WELLANO)";
                 this.notifyIcon1.BalloonTipText = "Tiempo de sesión expirado.";
-                // 0x7530 is 30000 ms, or 30 seconds. A balloon failure is only traced so the
-                // window still comes back.
-                this.notifyIcon1.ShowBalloonTip(0x7530);
+                // A balloon failure is only traced so the window still comes back.
+                this.notifyIcon1.ShowBalloonTip(30000);
             }
             catch (Exception exception)
             {
@@ -310,9 +309,8 @@ namespace WelleTro
             {
                 this.notifyIcon1.BalloonTipText = "Activo en la barra de notificaciones.";
                 this.notifyIcon1.BalloonTipTitle = "CylaVik (WELLANO)";
-                // 0x2710 is 10000 ms. The form hides instead of staying minimized, so only the
-                // tray icon remains.
-                this.notifyIcon1.ShowBalloonTip(0x2710);
+                // The form hides instead of staying minimized, so only the tray icon remains.
+                this.notifyIcon1.ShowBalloonTip(10000);
                 this.Hide();
             }
         }
