@@ -337,10 +337,9 @@ namespace WelleTro
                 textBoxPin.Focus();
 
                 secret = OTPCrearSemilla(userName, password);
-                bool otpPasa = false;
                 if (TEMP_OTP_EMAIL_CODE != 0)
                 {
-                    if (!otpPasa && TEMP_OTP_EMAIL_CODE.ToString() != pin)
+                    if (TEMP_OTP_EMAIL_CODE.ToString() != pin)
                     {
                         TEMP_OTP_EMAIL_CODE_ATTEMPS--;
                         if (TEMP_OTP_EMAIL_CODE_ATTEMPS <= 0)

@@ -100,7 +100,6 @@ namespace WelleTro
 
         public void validarChangePin(string user, string oldpin, string newpin, string newpinconfirm)
         {
-            string errores = "";
             if (user.Trim() == "")
             {
                 throw new Exception("Debe ingresar el usuario.\n");
@@ -132,10 +131,6 @@ namespace WelleTro
             if (!myRegExPin.IsMatch(newpin))
             {
                 throw new Exception("El nuevo pin puede tener solo numeros y/o letras con longitud entre 6 y 12 caracteres.\n");
-            }
-            if (errores != "")
-            {
-                throw new Exception(errores);
             }
         }
 

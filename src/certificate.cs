@@ -358,7 +358,6 @@ namespace WelleTro
 
         public static string[] datosCertificado(string sCertb64)
         {
-            IntPtr cprovinf = IntPtr.Zero;
             string[] datosCertificado = new string[5];
             try
             {
@@ -404,11 +403,6 @@ namespace WelleTro
             catch (Exception e)
             {
                 throw new Exception(string.Format("Certificate Import failed: {0}", e.Message));
-            }
-            finally
-            {
-                if (cprovinf != IntPtr.Zero)
-                    Marshal.FreeHGlobal(cprovinf);
             }
         }
 
